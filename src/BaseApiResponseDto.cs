@@ -1,0 +1,5 @@
+namespace Jalvavik.Api.Core.Abstract;
+
+public abstract class BaseApiResponseDto
+{
+}

@@ -1,0 +1,8 @@
+namespace Jalvavik.Api.Core.Response;
+
+public interface IApiResponse<T>
+{
+    bool Success { get; }
+    string? Message { get; }
+    T? Data { get; }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Jalvavik.Monitoring.Abstract;
+
+public interface IMonitoringService<T>
+{
+    void LogError(Exception exception, string message);
+}

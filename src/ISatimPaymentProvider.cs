@@ -1,0 +1,5 @@
+namespace Jalvavik.Api.Payment;
+
+public interface ISatimPaymentProvider : IPaymentProvider<SatimPaymentMakeResponse, SatimPaymentVerifyResponse>
+{
+}
