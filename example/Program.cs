@@ -1,5 +1,4 @@
 // Does the calling host's part: makes a payment, waits while the payer pays on the form, then verifies it.
-// Any setting can be given on the command line, e.g. --Amount 250 --Lang fr
 using System;
 using System.Globalization;
 using System.Text.Json;
