@@ -3,8 +3,8 @@ using System.Text.Json.Serialization;
 
 namespace Jalvavik.Api.Payment
 {
-    public class PaymentProviderResponse<TProvederResponse> : BaseApiResponseDto
-        where TProvederResponse : class
+    public class PaymentProviderResponse<TProviderResponse> : BaseApiResponseDto
+        where TProviderResponse : class
 
     {
         /// <summary>
@@ -15,7 +15,7 @@ namespace Jalvavik.Api.Payment
 
 
         [JsonPropertyName("response")]
-        public TProvederResponse Response { get; set; }
+        public TProviderResponse Response { get; set; }
 
         /// <summary>
         /// Copies the method and the typed reply into the non-generic form, so callers can handle
