@@ -1,5 +1,4 @@
 using Jalvavik.Api.Core.Abstract;
-using Jalvavik.Api.Payment;
 using System;
 
 namespace Jalvavik.Api.Payment;
